@@ -3,7 +3,7 @@ using Android.Runtime;
 using Java.Interop;
 
 namespace Square.LeakCanary {
-	[global::Android.Runtime.Register ("com/squareup/leakcanary/AndroidExcludedRefs", DoNotGenerateAcw=true)]
+	[global::Android.Runtime.Register ("com/meldevel/leakcanary/AndroidExcludedRefs", DoNotGenerateAcw=true)]
 	internal class AndroidExcludedRefsInvoker : global::Square.LeakCanary.AndroidExcludedRefs {
 		public AndroidExcludedRefsInvoker (IntPtr handle, JniHandleOwnership transfer) : base (handle, transfer) {}
 

@@ -7,14 +7,14 @@ namespace Square.LeakCanary {
 	/// Managed wrapper over the Java heap dumper; DoNotGenerateAcw means no Java class is generated
 	/// for it, so it only binds to the existing one.
 	/// </summary>
-	[global::Android.Runtime.Register ("com/squareup/leakcanary/AndroidHeapDumper", DoNotGenerateAcw=true)]
+	[global::Android.Runtime.Register ("com/meldevel/leakcanary/AndroidHeapDumper", DoNotGenerateAcw=true)]
 	public sealed class AndroidHeapDumper : global::Java.Lang.Object, global::Square.LeakCanary.IHeapDumper {
 		internal static IntPtr java_class_handle;
 
 		[global::System.Diagnostics.CodeAnalysis.SuppressMessage ("Performance", "CA1810:InitializeReferenceTypeStaticFieldsInline", Justification = "Dynamic registration must precede possible static class member access.")]
 		internal static IntPtr class_ref {
 			get {
-				return JNIEnv.FindClass ("com/squareup/leakcanary/AndroidHeapDumper", ref java_class_handle);
+				return JNIEnv.FindClass ("com/meldevel/leakcanary/AndroidHeapDumper", ref java_class_handle);
 			}
 		}
 
@@ -29,8 +29,8 @@ namespace Square.LeakCanary {
 		internal AndroidHeapDumper (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) {}
 
 		static IntPtr id_ctor_Landroid_content_Context_Lcom_squareup_leakcanary_LeakDirectoryProvider_;
-		// Metadata.xml XPath constructor reference: path="/api/package[@name='com.squareup.leakcanary']/class[@name='AndroidHeapDumper']/constructor[@name='AndroidHeapDumper' and count(parameter)=2 and parameter[1][@type='android.content.Context'] and parameter[2][@type='com.squareup.leakcanary.LeakDirectoryProvider']]"
-		[Register (".ctor", "(Landroid/content/Context;Lcom/squareup/leakcanary/LeakDirectoryProvider;)V", "")]
+		// Metadata.xml XPath constructor reference: path="/api/package[@name='com.meldevel.leakcanary']/class[@name='AndroidHeapDumper']/constructor[@name='AndroidHeapDumper' and count(parameter)=2 and parameter[1][@type='android.content.Context'] and parameter[2][@type='com.meldevel.leakcanary.LeakDirectoryProvider']]"
+		[Register (".ctor", "(Landroid/content/Context;Lcom/meldevel/leakcanary/LeakDirectoryProvider;)V", "")]
 		public unsafe AndroidHeapDumper (global::Android.Content.Context p0, global::Square.LeakCanary.ILeakDirectoryProvider p1) : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
 		{
 			// A handle already set means a subclass or the runtime has created the Java peer, so
@@ -47,16 +47,16 @@ namespace Square.LeakCanary {
 			// type and signature instead of the cached constructor ID.
 			if (((object) this).GetType () != typeof (AndroidHeapDumper)) {
 				SetHandle (
-						JNIEnv.StartCreateInstance (((object) this).GetType (), "(Landroid/content/Context;Lcom/squareup/leakcanary/LeakDirectoryProvider;)V", __args),
+						JNIEnv.StartCreateInstance (((object) this).GetType (), "(Landroid/content/Context;Lcom/meldevel/leakcanary/LeakDirectoryProvider;)V", __args),
 						JniHandleOwnership.TransferLocalRef);
-				JNIEnv.FinishCreateInstance (((global::Java.Lang.Object) this).Handle, "(Landroid/content/Context;Lcom/squareup/leakcanary/LeakDirectoryProvider;)V", __args);
+				JNIEnv.FinishCreateInstance (((global::Java.Lang.Object) this).Handle, "(Landroid/content/Context;Lcom/meldevel/leakcanary/LeakDirectoryProvider;)V", __args);
 				return;
 			}
 
 			// The constructor ID is cached after the first lookup; a race at most repeats the
 			// lookup and stores the same value.
 			if (id_ctor_Landroid_content_Context_Lcom_squareup_leakcanary_LeakDirectoryProvider_ == IntPtr.Zero)
-				id_ctor_Landroid_content_Context_Lcom_squareup_leakcanary_LeakDirectoryProvider_ = JNIEnv.GetMethodID (class_ref, "<init>", "(Landroid/content/Context;Lcom/squareup/leakcanary/LeakDirectoryProvider;)V");
+				id_ctor_Landroid_content_Context_Lcom_squareup_leakcanary_LeakDirectoryProvider_ = JNIEnv.GetMethodID (class_ref, "<init>", "(Landroid/content/Context;Lcom/meldevel/leakcanary/LeakDirectoryProvider;)V");
 			// TransferLocalRef hands the local reference to this wrapper, which then owns and
 			// releases it.
 			SetHandle (
@@ -66,7 +66,7 @@ namespace Square.LeakCanary {
 		}
 
 		static IntPtr id_dumpHeap;
-		// Metadata.xml XPath method reference: path="/api/package[@name='com.squareup.leakcanary']/class[@name='AndroidHeapDumper']/method[@name='dumpHeap' and count(parameter)=0]"
+		// Metadata.xml XPath method reference: path="/api/package[@name='com.meldevel.leakcanary']/class[@name='AndroidHeapDumper']/method[@name='dumpHeap' and count(parameter)=0]"
 		[Register ("dumpHeap", "()Ljava/io/File;", "")]
 		public unsafe global::Java.IO.File DumpHeap ()
 		{

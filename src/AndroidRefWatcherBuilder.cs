@@ -7,14 +7,14 @@ namespace Square.LeakCanary {
 	/// Fluent builder; every setter returns the Java builder wrapped again, so callers should use
 	/// the returned object for chaining.
 	/// </summary>
-	[global::Android.Runtime.Register ("com/squareup/leakcanary/AndroidRefWatcherBuilder", DoNotGenerateAcw=true)]
+	[global::Android.Runtime.Register ("com/meldevel/leakcanary/AndroidRefWatcherBuilder", DoNotGenerateAcw=true)]
 	public sealed class AndroidRefWatcherBuilder : global::Square.LeakCanary.RefWatcherBuilder {
 		internal static IntPtr java_class_handle;
 
 		[global::System.Diagnostics.CodeAnalysis.SuppressMessage ("Performance", "CA1810:InitializeReferenceTypeStaticFieldsInline", Justification = "Dynamic registration must precede possible static class member access.")]
 		internal static IntPtr class_ref {
 			get {
-				return JNIEnv.FindClass ("com/squareup/leakcanary/AndroidRefWatcherBuilder", ref java_class_handle);
+				return JNIEnv.FindClass ("com/meldevel/leakcanary/AndroidRefWatcherBuilder", ref java_class_handle);
 			}
 		}
 
@@ -29,14 +29,14 @@ namespace Square.LeakCanary {
 		internal AndroidRefWatcherBuilder (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) {}
 
 		static IntPtr id_buildAndInstall;
-		// Metadata.xml XPath method reference: path="/api/package[@name='com.squareup.leakcanary']/class[@name='AndroidRefWatcherBuilder']/method[@name='buildAndInstall' and count(parameter)=0]"
-		[Register ("buildAndInstall", "()Lcom/squareup/leakcanary/RefWatcher;", "")]
+		// Metadata.xml XPath method reference: path="/api/package[@name='com.meldevel.leakcanary']/class[@name='AndroidRefWatcherBuilder']/method[@name='buildAndInstall' and count(parameter)=0]"
+		[Register ("buildAndInstall", "()Lcom/meldevel/leakcanary/RefWatcher;", "")]
 		public unsafe global::Square.LeakCanary.RefWatcher BuildAndInstall ()
 		{
 			// Method IDs are looked up once and cached in statics, since a lookup per call would
 			// be slow.
 			if (id_buildAndInstall == IntPtr.Zero)
-				id_buildAndInstall = JNIEnv.GetMethodID (class_ref, "buildAndInstall", "()Lcom/squareup/leakcanary/RefWatcher;");
+				id_buildAndInstall = JNIEnv.GetMethodID (class_ref, "buildAndInstall", "()Lcom/meldevel/leakcanary/RefWatcher;");
 			try {
 
 				// The returned watcher is whatever the Java side builds and installs; the local
@@ -47,12 +47,12 @@ namespace Square.LeakCanary {
 		}
 
 		static IntPtr id_listenerServiceClass_Ljava_lang_Class_;
-		// Metadata.xml XPath method reference: path="/api/package[@name='com.squareup.leakcanary']/class[@name='AndroidRefWatcherBuilder']/method[@name='listenerServiceClass' and count(parameter)=1 and parameter[1][@type='java.lang.Class&lt;?&gt;']]"
-		[Register ("listenerServiceClass", "(Ljava/lang/Class;)Lcom/squareup/leakcanary/AndroidRefWatcherBuilder;", "")]
+		// Metadata.xml XPath method reference: path="/api/package[@name='com.meldevel.leakcanary']/class[@name='AndroidRefWatcherBuilder']/method[@name='listenerServiceClass' and count(parameter)=1 and parameter[1][@type='java.lang.Class&lt;?&gt;']]"
+		[Register ("listenerServiceClass", "(Ljava/lang/Class;)Lcom/meldevel/leakcanary/AndroidRefWatcherBuilder;", "")]
 		public unsafe global::Square.LeakCanary.AndroidRefWatcherBuilder ListenerServiceClass (global::Java.Lang.Class p0)
 		{
 			if (id_listenerServiceClass_Ljava_lang_Class_ == IntPtr.Zero)
-				id_listenerServiceClass_Ljava_lang_Class_ = JNIEnv.GetMethodID (class_ref, "listenerServiceClass", "(Ljava/lang/Class;)Lcom/squareup/leakcanary/AndroidRefWatcherBuilder;");
+				id_listenerServiceClass_Ljava_lang_Class_ = JNIEnv.GetMethodID (class_ref, "listenerServiceClass", "(Ljava/lang/Class;)Lcom/meldevel/leakcanary/AndroidRefWatcherBuilder;");
 			try {
 				// Allocated inside the try so the argument array exists only for the single JNI
 				// call.
@@ -70,12 +70,12 @@ namespace Square.LeakCanary {
 		/// range limits rest with the Java method.
 		/// </summary>
 		static IntPtr id_maxStoredHeapDumps_I;
-		// Metadata.xml XPath method reference: path="/api/package[@name='com.squareup.leakcanary']/class[@name='AndroidRefWatcherBuilder']/method[@name='maxStoredHeapDumps' and count(parameter)=1 and parameter[1][@type='int']]"
-		[Register ("maxStoredHeapDumps", "(I)Lcom/squareup/leakcanary/AndroidRefWatcherBuilder;", "")]
+		// Metadata.xml XPath method reference: path="/api/package[@name='com.meldevel.leakcanary']/class[@name='AndroidRefWatcherBuilder']/method[@name='maxStoredHeapDumps' and count(parameter)=1 and parameter[1][@type='int']]"
+		[Register ("maxStoredHeapDumps", "(I)Lcom/meldevel/leakcanary/AndroidRefWatcherBuilder;", "")]
 		public unsafe global::Square.LeakCanary.AndroidRefWatcherBuilder MaxStoredHeapDumps (int p0)
 		{
 			if (id_maxStoredHeapDumps_I == IntPtr.Zero)
-				id_maxStoredHeapDumps_I = JNIEnv.GetMethodID (class_ref, "maxStoredHeapDumps", "(I)Lcom/squareup/leakcanary/AndroidRefWatcherBuilder;");
+				id_maxStoredHeapDumps_I = JNIEnv.GetMethodID (class_ref, "maxStoredHeapDumps", "(I)Lcom/meldevel/leakcanary/AndroidRefWatcherBuilder;");
 			try {
 				JValue* __args = stackalloc JValue [1];
 				__args [0] = new JValue (p0);
@@ -89,12 +89,12 @@ namespace Square.LeakCanary {
 		/// seconds, and no conversion happens here.
 		/// </summary>
 		static IntPtr id_watchDelay_JLjava_util_concurrent_TimeUnit_;
-		// Metadata.xml XPath method reference: path="/api/package[@name='com.squareup.leakcanary']/class[@name='AndroidRefWatcherBuilder']/method[@name='watchDelay' and count(parameter)=2 and parameter[1][@type='long'] and parameter[2][@type='java.util.concurrent.TimeUnit']]"
-		[Register ("watchDelay", "(JLjava/util/concurrent/TimeUnit;)Lcom/squareup/leakcanary/AndroidRefWatcherBuilder;", "")]
+		// Metadata.xml XPath method reference: path="/api/package[@name='com.meldevel.leakcanary']/class[@name='AndroidRefWatcherBuilder']/method[@name='watchDelay' and count(parameter)=2 and parameter[1][@type='long'] and parameter[2][@type='java.util.concurrent.TimeUnit']]"
+		[Register ("watchDelay", "(JLjava/util/concurrent/TimeUnit;)Lcom/meldevel/leakcanary/AndroidRefWatcherBuilder;", "")]
 		public unsafe global::Square.LeakCanary.AndroidRefWatcherBuilder WatchDelay (long p0, global::Java.Util.Concurrent.TimeUnit p1)
 		{
 			if (id_watchDelay_JLjava_util_concurrent_TimeUnit_ == IntPtr.Zero)
-				id_watchDelay_JLjava_util_concurrent_TimeUnit_ = JNIEnv.GetMethodID (class_ref, "watchDelay", "(JLjava/util/concurrent/TimeUnit;)Lcom/squareup/leakcanary/AndroidRefWatcherBuilder;");
+				id_watchDelay_JLjava_util_concurrent_TimeUnit_ = JNIEnv.GetMethodID (class_ref, "watchDelay", "(JLjava/util/concurrent/TimeUnit;)Lcom/meldevel/leakcanary/AndroidRefWatcherBuilder;");
 			try {
 				JValue* __args = stackalloc JValue [2];
 				__args [0] = new JValue (p0);

@@ -7,14 +7,14 @@ namespace Square.LeakCanary {
 	/// Wraps the Java executor that runs retryable checks after a delay; like the other wrappers,
 	/// it binds to an existing Java class only.
 	/// </summary>
-	[global::Android.Runtime.Register ("com/squareup/leakcanary/AndroidWatchExecutor", DoNotGenerateAcw=true)]
+	[global::Android.Runtime.Register ("com/meldevel/leakcanary/AndroidWatchExecutor", DoNotGenerateAcw=true)]
 	public sealed class AndroidWatchExecutor : global::Java.Lang.Object, global::Square.LeakCanary.IWatchExecutor {
 		internal static IntPtr java_class_handle;
 
 		[global::System.Diagnostics.CodeAnalysis.SuppressMessage ("Performance", "CA1810:InitializeReferenceTypeStaticFieldsInline", Justification = "Dynamic registration must precede possible static class member access.")]
 		internal static IntPtr class_ref {
 			get {
-				return JNIEnv.FindClass ("com/squareup/leakcanary/AndroidWatchExecutor", ref java_class_handle);
+				return JNIEnv.FindClass ("com/meldevel/leakcanary/AndroidWatchExecutor", ref java_class_handle);
 			}
 		}
 
@@ -29,7 +29,7 @@ namespace Square.LeakCanary {
 		internal AndroidWatchExecutor (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) {}
 
 		static IntPtr id_ctor_J;
-		// Metadata.xml XPath constructor reference: path="/api/package[@name='com.squareup.leakcanary']/class[@name='AndroidWatchExecutor']/constructor[@name='AndroidWatchExecutor' and count(parameter)=1 and parameter[1][@type='long']]"
+		// Metadata.xml XPath constructor reference: path="/api/package[@name='com.meldevel.leakcanary']/class[@name='AndroidWatchExecutor']/constructor[@name='AndroidWatchExecutor' and count(parameter)=1 and parameter[1][@type='long']]"
 		[Register (".ctor", "(J)V", "")]
 		public unsafe AndroidWatchExecutor (long p0) : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
 		{
@@ -60,12 +60,12 @@ namespace Square.LeakCanary {
 		}
 
 		static IntPtr id_execute_Lcom_squareup_leakcanary_Retryable_;
-		// Metadata.xml XPath method reference: path="/api/package[@name='com.squareup.leakcanary']/class[@name='AndroidWatchExecutor']/method[@name='execute' and count(parameter)=1 and parameter[1][@type='com.squareup.leakcanary.Retryable']]"
-		[Register ("execute", "(Lcom/squareup/leakcanary/Retryable;)V", "")]
+		// Metadata.xml XPath method reference: path="/api/package[@name='com.meldevel.leakcanary']/class[@name='AndroidWatchExecutor']/method[@name='execute' and count(parameter)=1 and parameter[1][@type='com.meldevel.leakcanary.Retryable']]"
+		[Register ("execute", "(Lcom/meldevel/leakcanary/Retryable;)V", "")]
 		public unsafe void Execute (global::Square.LeakCanary.IRetryable p0)
 		{
 			if (id_execute_Lcom_squareup_leakcanary_Retryable_ == IntPtr.Zero)
-				id_execute_Lcom_squareup_leakcanary_Retryable_ = JNIEnv.GetMethodID (class_ref, "execute", "(Lcom/squareup/leakcanary/Retryable;)V");
+				id_execute_Lcom_squareup_leakcanary_Retryable_ = JNIEnv.GetMethodID (class_ref, "execute", "(Lcom/meldevel/leakcanary/Retryable;)V");
 			try {
 				JValue* __args = stackalloc JValue [1];
 				__args [0] = new JValue (p0);

@@ -2,8 +2,8 @@ using System;
 using Android.Runtime;
 
 namespace Square.LeakCanary {
-	// Metadata.xml XPath class reference: path="/api/package[@name='com.squareup.leakcanary']/class[@name='AbstractAnalysisResultService']"
-	[global::Android.Runtime.Register ("com/squareup/leakcanary/AbstractAnalysisResultService", DoNotGenerateAcw=true)]
+	// Metadata.xml XPath class reference: path="/api/package[@name='com.meldevel.leakcanary']/class[@name='AbstractAnalysisResultService']"
+	[global::Android.Runtime.Register ("com/meldevel/leakcanary/AbstractAnalysisResultService", DoNotGenerateAcw=true)]
 	public abstract class AbstractAnalysisResultService : global::Android.App.IntentService {
 		/// <summary>
 		/// Cached global class reference, filled on first use by FindClass through the ref argument
@@ -12,7 +12,7 @@ namespace Square.LeakCanary {
 		internal static new IntPtr java_class_handle;
 		internal new static IntPtr class_ref {
 			get {
-				return JNIEnv.FindClass ("com/squareup/leakcanary/AbstractAnalysisResultService", ref java_class_handle);
+				return JNIEnv.FindClass ("com/meldevel/leakcanary/AbstractAnalysisResultService", ref java_class_handle);
 			}
 		}
 	
@@ -33,7 +33,7 @@ namespace Square.LeakCanary {
 		{}
 		
 		static IntPtr id_ctor;
-		// Metadata.xml XPath constructor reference: path="/api/package[@name='com.squareup.leakcanary']/class[@name='AbstractAnalysisResultService']/constructor[@name='AbstractAnalysisResultService' and count(parameter)=0]"
+		// Metadata.xml XPath constructor reference: path="/api/package[@name='com.meldevel.leakcanary']/class[@name='AbstractAnalysisResultService']/constructor[@name='AbstractAnalysisResultService' and count(parameter)=0]"
 		[global::Android.Runtime.Register (".ctor", "()V", "")]
 		public unsafe AbstractAnalysisResultService ()
 			: base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
@@ -116,17 +116,17 @@ namespace Square.LeakCanary {
 		}
 #pragma warning restore 0169
 	
-		// Metadata.xml XPath method reference: path="/api/package[@name='com.squareup.leakcanary']/class[@name='AbstractAnalysisResultService']/method[@name='onHeapAnalyzed' and count(parameter)=2 and parameter[1][@type='com.squareup.leakcanary.HeapDump'] and parameter[2][@type='com.squareup.leakcanary.AnalysisResult']]"
-		[Register ("onHeapAnalyzed", "(Lcom/squareup/leakcanary/HeapDump;Lcom/squareup/leakcanary/AnalysisResult;)V", "GetOnHeapAnalyzed_Lcom_squareup_leakcanary_HeapDump_Lcom_squareup_leakcanary_AnalysisResult_Handler")]
+		// Metadata.xml XPath method reference: path="/api/package[@name='com.meldevel.leakcanary']/class[@name='AbstractAnalysisResultService']/method[@name='onHeapAnalyzed' and count(parameter)=2 and parameter[1][@type='com.meldevel.leakcanary.HeapDump'] and parameter[2][@type='com.meldevel.leakcanary.AnalysisResult']]"
+		[Register ("onHeapAnalyzed", "(Lcom/meldevel/leakcanary/HeapDump;Lcom/meldevel/leakcanary/AnalysisResult;)V", "GetOnHeapAnalyzed_Lcom_squareup_leakcanary_HeapDump_Lcom_squareup_leakcanary_AnalysisResult_Handler")]
 		protected abstract void OnHeapAnalyzed (global::Square.LeakCanary.HeapDump p0, global::Square.LeakCanary.AnalysisResult p1);
 	
 		static IntPtr id_sendResultToListener_Landroid_content_Context_Ljava_lang_String_Lcom_squareup_leakcanary_HeapDump_Lcom_squareup_leakcanary_AnalysisResult_;
-		// Metadata.xml XPath method reference: path="/api/package[@name='com.squareup.leakcanary']/class[@name='AbstractAnalysisResultService']/method[@name='sendResultToListener' and count(parameter)=4 and parameter[1][@type='android.content.Context'] and parameter[2][@type='java.lang.String'] and parameter[3][@type='com.squareup.leakcanary.HeapDump'] and parameter[4][@type='com.squareup.leakcanary.AnalysisResult']]"
-		[Register ("sendResultToListener", "(Landroid/content/Context;Ljava/lang/String;Lcom/squareup/leakcanary/HeapDump;Lcom/squareup/leakcanary/AnalysisResult;)V", "")]
+		// Metadata.xml XPath method reference: path="/api/package[@name='com.meldevel.leakcanary']/class[@name='AbstractAnalysisResultService']/method[@name='sendResultToListener' and count(parameter)=4 and parameter[1][@type='android.content.Context'] and parameter[2][@type='java.lang.String'] and parameter[3][@type='com.meldevel.leakcanary.HeapDump'] and parameter[4][@type='com.meldevel.leakcanary.AnalysisResult']]"
+		[Register ("sendResultToListener", "(Landroid/content/Context;Ljava/lang/String;Lcom/meldevel/leakcanary/HeapDump;Lcom/meldevel/leakcanary/AnalysisResult;)V", "")]
 		public unsafe static void SendResultToListener (global::Android.Content.Context p0, string p1, global::Square.LeakCanary.HeapDump p2, global::Square.LeakCanary.AnalysisResult p3)
 		{
 			if (id_sendResultToListener_Landroid_content_Context_Ljava_lang_String_Lcom_squareup_leakcanary_HeapDump_Lcom_squareup_leakcanary_AnalysisResult_ == IntPtr.Zero)
-				id_sendResultToListener_Landroid_content_Context_Ljava_lang_String_Lcom_squareup_leakcanary_HeapDump_Lcom_squareup_leakcanary_AnalysisResult_ = JNIEnv.GetStaticMethodID (class_ref, "sendResultToListener", "(Landroid/content/Context;Ljava/lang/String;Lcom/squareup/leakcanary/HeapDump;Lcom/squareup/leakcanary/AnalysisResult;)V");
+				id_sendResultToListener_Landroid_content_Context_Ljava_lang_String_Lcom_squareup_leakcanary_HeapDump_Lcom_squareup_leakcanary_AnalysisResult_ = JNIEnv.GetStaticMethodID (class_ref, "sendResultToListener", "(Landroid/content/Context;Ljava/lang/String;Lcom/meldevel/leakcanary/HeapDump;Lcom/meldevel/leakcanary/AnalysisResult;)V");
 			// Converts the managed string into a Java local reference, which must be freed
 			// whatever happens.
 			IntPtr native_p1 = JNIEnv.NewString (p1);
@@ -150,7 +150,7 @@ namespace Square.LeakCanary {
 	/// unknown; because the managed class is abstract, it needs a concrete type to wrap the
 	/// instance.
 	/// </summary>
-	[global::Android.Runtime.Register ("com/squareup/leakcanary/AbstractAnalysisResultService", DoNotGenerateAcw=true)]
+	[global::Android.Runtime.Register ("com/meldevel/leakcanary/AbstractAnalysisResultService", DoNotGenerateAcw=true)]
 	internal class AbstractAnalysisResultServiceInvoker : AbstractAnalysisResultService {
 	
 		public AbstractAnalysisResultServiceInvoker (IntPtr handle, JniHandleOwnership transfer)
@@ -167,11 +167,11 @@ namespace Square.LeakCanary {
 	
 		static IntPtr id_onHeapAnalyzed_Lcom_squareup_leakcanary_HeapDump_Lcom_squareup_leakcanary_AnalysisResult_;
 	
-		[Register ("onHeapAnalyzed", "(Lcom/squareup/leakcanary/HeapDump;Lcom/squareup/leakcanary/AnalysisResult;)V", "GetOnHeapAnalyzed_Lcom_squareup_leakcanary_HeapDump_Lcom_squareup_leakcanary_AnalysisResult_Handler")]
+		[Register ("onHeapAnalyzed", "(Lcom/meldevel/leakcanary/HeapDump;Lcom/meldevel/leakcanary/AnalysisResult;)V", "GetOnHeapAnalyzed_Lcom_squareup_leakcanary_HeapDump_Lcom_squareup_leakcanary_AnalysisResult_Handler")]
 		protected override unsafe void OnHeapAnalyzed (global::Square.LeakCanary.HeapDump p0, global::Square.LeakCanary.AnalysisResult p1)
 		{
 			if (id_onHeapAnalyzed_Lcom_squareup_leakcanary_HeapDump_Lcom_squareup_leakcanary_AnalysisResult_ == IntPtr.Zero)
-				id_onHeapAnalyzed_Lcom_squareup_leakcanary_HeapDump_Lcom_squareup_leakcanary_AnalysisResult_ = JNIEnv.GetMethodID (class_ref, "onHeapAnalyzed", "(Lcom/squareup/leakcanary/HeapDump;Lcom/squareup/leakcanary/AnalysisResult;)V");
+				id_onHeapAnalyzed_Lcom_squareup_leakcanary_HeapDump_Lcom_squareup_leakcanary_AnalysisResult_ = JNIEnv.GetMethodID (class_ref, "onHeapAnalyzed", "(Lcom/meldevel/leakcanary/HeapDump;Lcom/meldevel/leakcanary/AnalysisResult;)V");
 			JValue* __args = stackalloc JValue [2];
 			__args [0] = new JValue (p0);
 			__args [1] = new JValue (p1);
@@ -180,13 +180,13 @@ namespace Square.LeakCanary {
 	
 	}
 	
-	// Metadata.xml XPath class reference: path="/api/package[@name='com.squareup.leakcanary']/class[@name='ActivityRefWatcher']"
-	[global::Android.Runtime.Register ("com/squareup/leakcanary/ActivityRefWatcher", DoNotGenerateAcw=true)]
+	// Metadata.xml XPath class reference: path="/api/package[@name='com.meldevel.leakcanary']/class[@name='ActivityRefWatcher']"
+	[global::Android.Runtime.Register ("com/meldevel/leakcanary/ActivityRefWatcher", DoNotGenerateAcw=true)]
 	public sealed class ActivityRefWatcher : global::Java.Lang.Object {
 		internal static IntPtr java_class_handle;
 		internal static IntPtr class_ref {
 			get {
-				return JNIEnv.FindClass ("com/squareup/leakcanary/ActivityRefWatcher", ref java_class_handle);
+				return JNIEnv.FindClass ("com/meldevel/leakcanary/ActivityRefWatcher", ref java_class_handle);
 			}
 		}
 	
@@ -207,8 +207,8 @@ namespace Square.LeakCanary {
 		{}
 		
 		static IntPtr id_ctor_Landroid_app_Application_Lcom_squareup_leakcanary_RefWatcher_;
-		// Metadata.xml XPath constructor reference: path="/api/package[@name='com.squareup.leakcanary']/class[@name='ActivityRefWatcher']/constructor[@name='ActivityRefWatcher' and count(parameter)=2 and parameter[1][@type='android.app.Application'] and parameter[2][@type='com.squareup.leakcanary.RefWatcher']]"
-		[global::Android.Runtime.Register (".ctor", "(Landroid/app/Application;Lcom/squareup/leakcanary/RefWatcher;)V", "")]
+		// Metadata.xml XPath constructor reference: path="/api/package[@name='com.meldevel.leakcanary']/class[@name='ActivityRefWatcher']/constructor[@name='ActivityRefWatcher' and count(parameter)=2 and parameter[1][@type='android.app.Application'] and parameter[2][@type='com.meldevel.leakcanary.RefWatcher']]"
+		[global::Android.Runtime.Register (".ctor", "(Landroid/app/Application;Lcom/meldevel/leakcanary/RefWatcher;)V", "")]
 		public unsafe ActivityRefWatcher (global::Android.App.Application p0, global::Square.LeakCanary.RefWatcher p1)
 			: base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
 		{
@@ -223,14 +223,14 @@ namespace Square.LeakCanary {
 				__args [1] = new JValue (p1);
 				if (GetType () != typeof (ActivityRefWatcher)) {
 					SetHandle (
-							JNIEnv.StartCreateInstance (GetType (), "(Landroid/app/Application;Lcom/squareup/leakcanary/RefWatcher;)V", __args),
+							JNIEnv.StartCreateInstance (GetType (), "(Landroid/app/Application;Lcom/meldevel/leakcanary/RefWatcher;)V", __args),
 							JniHandleOwnership.TransferLocalRef);
-					JNIEnv.FinishCreateInstance (Handle, "(Landroid/app/Application;Lcom/squareup/leakcanary/RefWatcher;)V", __args);
+					JNIEnv.FinishCreateInstance (Handle, "(Landroid/app/Application;Lcom/meldevel/leakcanary/RefWatcher;)V", __args);
 					return;
 				}
 	
 				if (id_ctor_Landroid_app_Application_Lcom_squareup_leakcanary_RefWatcher_ == IntPtr.Zero)
-					id_ctor_Landroid_app_Application_Lcom_squareup_leakcanary_RefWatcher_ = JNIEnv.GetMethodID (class_ref, "<init>", "(Landroid/app/Application;Lcom/squareup/leakcanary/RefWatcher;)V");
+					id_ctor_Landroid_app_Application_Lcom_squareup_leakcanary_RefWatcher_ = JNIEnv.GetMethodID (class_ref, "<init>", "(Landroid/app/Application;Lcom/meldevel/leakcanary/RefWatcher;)V");
 				SetHandle (
 						JNIEnv.StartCreateInstance (class_ref, id_ctor_Landroid_app_Application_Lcom_squareup_leakcanary_RefWatcher_, __args),
 						JniHandleOwnership.TransferLocalRef);
@@ -240,12 +240,12 @@ namespace Square.LeakCanary {
 		}
 	
 		static IntPtr id_install_Landroid_app_Application_Lcom_squareup_leakcanary_RefWatcher_;
-		// Metadata.xml XPath method reference: path="/api/package[@name='com.squareup.leakcanary']/class[@name='ActivityRefWatcher']/method[@name='install' and count(parameter)=2 and parameter[1][@type='android.app.Application'] and parameter[2][@type='com.squareup.leakcanary.RefWatcher']]"
-		[Register ("install", "(Landroid/app/Application;Lcom/squareup/leakcanary/RefWatcher;)V", "")]
+		// Metadata.xml XPath method reference: path="/api/package[@name='com.meldevel.leakcanary']/class[@name='ActivityRefWatcher']/method[@name='install' and count(parameter)=2 and parameter[1][@type='android.app.Application'] and parameter[2][@type='com.meldevel.leakcanary.RefWatcher']]"
+		[Register ("install", "(Landroid/app/Application;Lcom/meldevel/leakcanary/RefWatcher;)V", "")]
 		public unsafe static void Install (global::Android.App.Application p0, global::Square.LeakCanary.RefWatcher p1)
 		{
 			if (id_install_Landroid_app_Application_Lcom_squareup_leakcanary_RefWatcher_ == IntPtr.Zero)
-				id_install_Landroid_app_Application_Lcom_squareup_leakcanary_RefWatcher_ = JNIEnv.GetStaticMethodID (class_ref, "install", "(Landroid/app/Application;Lcom/squareup/leakcanary/RefWatcher;)V");
+				id_install_Landroid_app_Application_Lcom_squareup_leakcanary_RefWatcher_ = JNIEnv.GetStaticMethodID (class_ref, "install", "(Landroid/app/Application;Lcom/meldevel/leakcanary/RefWatcher;)V");
 			JValue* __args = stackalloc JValue [2];
 			__args [0] = new JValue (p0);
 			__args [1] = new JValue (p1);
@@ -253,13 +253,13 @@ namespace Square.LeakCanary {
 		}
 	
 		static IntPtr id_installOnIcsPlus_Landroid_app_Application_Lcom_squareup_leakcanary_RefWatcher_;
-		// Metadata.xml XPath method reference: path="/api/package[@name='com.squareup.leakcanary']/class[@name='ActivityRefWatcher']/method[@name='installOnIcsPlus' and count(parameter)=2 and parameter[1][@type='android.app.Application'] and parameter[2][@type='com.squareup.leakcanary.RefWatcher']]"
+		// Metadata.xml XPath method reference: path="/api/package[@name='com.meldevel.leakcanary']/class[@name='ActivityRefWatcher']/method[@name='installOnIcsPlus' and count(parameter)=2 and parameter[1][@type='android.app.Application'] and parameter[2][@type='com.meldevel.leakcanary.RefWatcher']]"
 		[Obsolete ("deprecated")]
-		[Register ("installOnIcsPlus", "(Landroid/app/Application;Lcom/squareup/leakcanary/RefWatcher;)V", "")]
+		[Register ("installOnIcsPlus", "(Landroid/app/Application;Lcom/meldevel/leakcanary/RefWatcher;)V", "")]
 		public unsafe static void InstallOnIcsPlus (global::Android.App.Application p0, global::Square.LeakCanary.RefWatcher p1)
 		{
 			if (id_installOnIcsPlus_Landroid_app_Application_Lcom_squareup_leakcanary_RefWatcher_ == IntPtr.Zero)
-				id_installOnIcsPlus_Landroid_app_Application_Lcom_squareup_leakcanary_RefWatcher_ = JNIEnv.GetStaticMethodID (class_ref, "installOnIcsPlus", "(Landroid/app/Application;Lcom/squareup/leakcanary/RefWatcher;)V");
+				id_installOnIcsPlus_Landroid_app_Application_Lcom_squareup_leakcanary_RefWatcher_ = JNIEnv.GetStaticMethodID (class_ref, "installOnIcsPlus", "(Landroid/app/Application;Lcom/meldevel/leakcanary/RefWatcher;)V");
 			JValue* __args = stackalloc JValue [2];
 			__args [0] = new JValue (p0);
 			__args [1] = new JValue (p1);
@@ -267,7 +267,7 @@ namespace Square.LeakCanary {
 		}
 	
 		static IntPtr id_stopWatchingActivities;
-		// Metadata.xml XPath method reference: path="/api/package[@name='com.squareup.leakcanary']/class[@name='ActivityRefWatcher']/method[@name='stopWatchingActivities' and count(parameter)=0]"
+		// Metadata.xml XPath method reference: path="/api/package[@name='com.meldevel.leakcanary']/class[@name='ActivityRefWatcher']/method[@name='stopWatchingActivities' and count(parameter)=0]"
 		[Register ("stopWatchingActivities", "()V", "")]
 		public unsafe void StopWatchingActivities ()
 		{
@@ -277,7 +277,7 @@ namespace Square.LeakCanary {
 		}
 	
 		static IntPtr id_watchActivities;
-		// Metadata.xml XPath method reference: path="/api/package[@name='com.squareup.leakcanary']/class[@name='ActivityRefWatcher']/method[@name='watchActivities' and count(parameter)=0]"
+		// Metadata.xml XPath method reference: path="/api/package[@name='com.meldevel.leakcanary']/class[@name='ActivityRefWatcher']/method[@name='watchActivities' and count(parameter)=0]"
 		[Register ("watchActivities", "()V", "")]
 		public unsafe void WatchActivities ()
 		{
@@ -288,13 +288,13 @@ namespace Square.LeakCanary {
 	
 	}
 	
-	// Metadata.xml XPath class reference: path="/api/package[@name='com.squareup.leakcanary']/class[@name='AndroidDebuggerControl']"
-	[global::Android.Runtime.Register ("com/squareup/leakcanary/AndroidDebuggerControl", DoNotGenerateAcw=true)]
+	// Metadata.xml XPath class reference: path="/api/package[@name='com.meldevel.leakcanary']/class[@name='AndroidDebuggerControl']"
+	[global::Android.Runtime.Register ("com/meldevel/leakcanary/AndroidDebuggerControl", DoNotGenerateAcw=true)]
 	public sealed class AndroidDebuggerControl : global::Java.Lang.Object, global::Square.LeakCanary.IDebuggerControl {
 		internal static IntPtr java_class_handle;
 		internal static IntPtr class_ref {
 			get {
-				return JNIEnv.FindClass ("com/squareup/leakcanary/AndroidDebuggerControl", ref java_class_handle);
+				return JNIEnv.FindClass ("com/meldevel/leakcanary/AndroidDebuggerControl", ref java_class_handle);
 			}
 		}
 	
@@ -314,7 +314,7 @@ namespace Square.LeakCanary {
 		{}
 		
 		static IntPtr id_ctor;
-		// Metadata.xml XPath constructor reference: path="/api/package[@name='com.squareup.leakcanary']/class[@name='AndroidDebuggerControl']/constructor[@name='AndroidDebuggerControl' and count(parameter)=0]"
+		// Metadata.xml XPath constructor reference: path="/api/package[@name='com.meldevel.leakcanary']/class[@name='AndroidDebuggerControl']/constructor[@name='AndroidDebuggerControl' and count(parameter)=0]"
 		[global::Android.Runtime.Register (".ctor", "()V", "")]
 		public unsafe AndroidDebuggerControl ()
 			: base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
@@ -345,7 +345,7 @@ namespace Square.LeakCanary {
 		/// </summary>
 		static IntPtr id_isDebuggerAttached;
 		public bool IsDebuggerAttached {
-			// Metadata.xml XPath method reference: path="/api/package[@name='com.squareup.leakcanary']/class[@name='AndroidDebuggerControl']/method[@name='isDebuggerAttached' and count(parameter)=0]"
+			// Metadata.xml XPath method reference: path="/api/package[@name='com.meldevel.leakcanary']/class[@name='AndroidDebuggerControl']/method[@name='isDebuggerAttached' and count(parameter)=0]"
 			[Register ("isDebuggerAttached", "()Z", "GetIsDebuggerAttachedHandler")]
 			get {
 				if (id_isDebuggerAttached == IntPtr.Zero)
