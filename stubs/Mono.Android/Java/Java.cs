@@ -117,7 +117,6 @@ namespace Java.Util.Concurrent {
 	[Register ("java/util/concurrent/TimeUnit", DoNotGenerateAcw=true)]
 	public sealed class TimeUnit : Java.Lang.Object {
 		public static readonly TimeUnit Milliseconds = new TimeUnit (1);
-		public static readonly TimeUnit Seconds = new TimeUnit (1000);
 		readonly long millis;
 
 		TimeUnit (long millis)
