@@ -28,7 +28,7 @@ namespace Square.LeakCanary {
 
 		internal AndroidHeapDumper (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) {}
 
-		static IntPtr id_ctor_Landroid_content_Context_Lcom_squareup_leakcanary_LeakDirectoryProvider_;
+		static IntPtr id_ctor_Landroid_content_Context_Lcom_meldevel_leakcanary_LeakDirectoryProvider_;
 		// Metadata.xml XPath constructor reference: path="/api/package[@name='com.meldevel.leakcanary']/class[@name='AndroidHeapDumper']/constructor[@name='AndroidHeapDumper' and count(parameter)=2 and parameter[1][@type='android.content.Context'] and parameter[2][@type='com.meldevel.leakcanary.LeakDirectoryProvider']]"
 		[Register (".ctor", "(Landroid/content/Context;Lcom/meldevel/leakcanary/LeakDirectoryProvider;)V", "")]
 		public unsafe AndroidHeapDumper (global::Android.Content.Context p0, global::Square.LeakCanary.ILeakDirectoryProvider p1) : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
@@ -55,14 +55,14 @@ namespace Square.LeakCanary {
 
 			// The constructor ID is cached after the first lookup; a race at most repeats the
 			// lookup and stores the same value.
-			if (id_ctor_Landroid_content_Context_Lcom_squareup_leakcanary_LeakDirectoryProvider_ == IntPtr.Zero)
-				id_ctor_Landroid_content_Context_Lcom_squareup_leakcanary_LeakDirectoryProvider_ = JNIEnv.GetMethodID (class_ref, "<init>", "(Landroid/content/Context;Lcom/meldevel/leakcanary/LeakDirectoryProvider;)V");
+			if (id_ctor_Landroid_content_Context_Lcom_meldevel_leakcanary_LeakDirectoryProvider_ == IntPtr.Zero)
+				id_ctor_Landroid_content_Context_Lcom_meldevel_leakcanary_LeakDirectoryProvider_ = JNIEnv.GetMethodID (class_ref, "<init>", "(Landroid/content/Context;Lcom/meldevel/leakcanary/LeakDirectoryProvider;)V");
 			// TransferLocalRef hands the local reference to this wrapper, which then owns and
 			// releases it.
 			SetHandle (
-					JNIEnv.StartCreateInstance (class_ref, id_ctor_Landroid_content_Context_Lcom_squareup_leakcanary_LeakDirectoryProvider_, __args),
+					JNIEnv.StartCreateInstance (class_ref, id_ctor_Landroid_content_Context_Lcom_meldevel_leakcanary_LeakDirectoryProvider_, __args),
 					JniHandleOwnership.TransferLocalRef);
-			JNIEnv.FinishCreateInstance (((global::Java.Lang.Object) this).Handle, class_ref, id_ctor_Landroid_content_Context_Lcom_squareup_leakcanary_LeakDirectoryProvider_, __args);
+			JNIEnv.FinishCreateInstance (((global::Java.Lang.Object) this).Handle, class_ref, id_ctor_Landroid_content_Context_Lcom_meldevel_leakcanary_LeakDirectoryProvider_, __args);
 		}
 
 		static IntPtr id_dumpHeap;

@@ -59,19 +59,19 @@ namespace Square.LeakCanary {
 			JNIEnv.FinishCreateInstance (((global::Java.Lang.Object) this).Handle, class_ref, id_ctor_J, __args);
 		}
 
-		static IntPtr id_execute_Lcom_squareup_leakcanary_Retryable_;
+		static IntPtr id_execute_Lcom_meldevel_leakcanary_Retryable_;
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.meldevel.leakcanary']/class[@name='AndroidWatchExecutor']/method[@name='execute' and count(parameter)=1 and parameter[1][@type='com.meldevel.leakcanary.Retryable']]"
 		[Register ("execute", "(Lcom/meldevel/leakcanary/Retryable;)V", "")]
 		public unsafe void Execute (global::Square.LeakCanary.IRetryable p0)
 		{
-			if (id_execute_Lcom_squareup_leakcanary_Retryable_ == IntPtr.Zero)
-				id_execute_Lcom_squareup_leakcanary_Retryable_ = JNIEnv.GetMethodID (class_ref, "execute", "(Lcom/meldevel/leakcanary/Retryable;)V");
+			if (id_execute_Lcom_meldevel_leakcanary_Retryable_ == IntPtr.Zero)
+				id_execute_Lcom_meldevel_leakcanary_Retryable_ = JNIEnv.GetMethodID (class_ref, "execute", "(Lcom/meldevel/leakcanary/Retryable;)V");
 			try {
 				JValue* __args = stackalloc JValue [1];
 				__args [0] = new JValue (p0);
 				// Passes the IRetryable as a JNI object reference; when and on which thread it
 				// runs is decided on the Java side.
-				JNIEnv.CallVoidMethod (((global::Java.Lang.Object) this).Handle, id_execute_Lcom_squareup_leakcanary_Retryable_, __args);
+				JNIEnv.CallVoidMethod (((global::Java.Lang.Object) this).Handle, id_execute_Lcom_meldevel_leakcanary_Retryable_, __args);
 			} finally {
 			}
 		}

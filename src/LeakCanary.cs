@@ -89,24 +89,24 @@ namespace Square.LeakCanary {
 		/// Cached delegate that JNI registration uses to route Java onHeapAnalyzed calls into
 		/// managed code; it is created once and kept in a static so it is never garbage collected.
 		/// </summary>
-		static Delegate cb_onHeapAnalyzed_Lcom_squareup_leakcanary_HeapDump_Lcom_squareup_leakcanary_AnalysisResult_;
+		static Delegate cb_onHeapAnalyzed_Lcom_meldevel_leakcanary_HeapDump_Lcom_meldevel_leakcanary_AnalysisResult_;
 #pragma warning disable 0169
 		/// <summary>
 		/// Named in the Register attribute of OnHeapAnalyzed; renaming it breaks the Java-to-C#
 		/// callback.
 		/// </summary>
-		static Delegate GetOnHeapAnalyzed_Lcom_squareup_leakcanary_HeapDump_Lcom_squareup_leakcanary_AnalysisResult_Handler ()
+		static Delegate GetOnHeapAnalyzed_Lcom_meldevel_leakcanary_HeapDump_Lcom_meldevel_leakcanary_AnalysisResult_Handler ()
 		{
-			if (cb_onHeapAnalyzed_Lcom_squareup_leakcanary_HeapDump_Lcom_squareup_leakcanary_AnalysisResult_ == null)
-				cb_onHeapAnalyzed_Lcom_squareup_leakcanary_HeapDump_Lcom_squareup_leakcanary_AnalysisResult_ = JNINativeWrapper.CreateDelegate ((Action<IntPtr, IntPtr, IntPtr, IntPtr>) n_OnHeapAnalyzed_Lcom_squareup_leakcanary_HeapDump_Lcom_squareup_leakcanary_AnalysisResult_);
-			return cb_onHeapAnalyzed_Lcom_squareup_leakcanary_HeapDump_Lcom_squareup_leakcanary_AnalysisResult_;
+			if (cb_onHeapAnalyzed_Lcom_meldevel_leakcanary_HeapDump_Lcom_meldevel_leakcanary_AnalysisResult_ == null)
+				cb_onHeapAnalyzed_Lcom_meldevel_leakcanary_HeapDump_Lcom_meldevel_leakcanary_AnalysisResult_ = JNINativeWrapper.CreateDelegate ((Action<IntPtr, IntPtr, IntPtr, IntPtr>) n_OnHeapAnalyzed_Lcom_meldevel_leakcanary_HeapDump_Lcom_meldevel_leakcanary_AnalysisResult_);
+			return cb_onHeapAnalyzed_Lcom_meldevel_leakcanary_HeapDump_Lcom_meldevel_leakcanary_AnalysisResult_;
 		}
 	
 		/// <summary>
 		/// Entry point called from Java. DoNotTransfer is used because these references are owned
 		/// by the JNI caller and become invalid once the call returns.
 		/// </summary>
-		private static void n_OnHeapAnalyzed_Lcom_squareup_leakcanary_HeapDump_Lcom_squareup_leakcanary_AnalysisResult_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0, IntPtr native_p1)
+		private static void n_OnHeapAnalyzed_Lcom_meldevel_leakcanary_HeapDump_Lcom_meldevel_leakcanary_AnalysisResult_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0, IntPtr native_p1)
 		{
 			AbstractAnalysisResultService __this = global::Java.Lang.Object.GetObject<AbstractAnalysisResultService> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			global::Square.LeakCanary.HeapDump p0 = global::Java.Lang.Object.GetObject<global::Square.LeakCanary.HeapDump> (native_p0, JniHandleOwnership.DoNotTransfer);
@@ -117,16 +117,16 @@ namespace Square.LeakCanary {
 #pragma warning restore 0169
 	
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.meldevel.leakcanary']/class[@name='AbstractAnalysisResultService']/method[@name='onHeapAnalyzed' and count(parameter)=2 and parameter[1][@type='com.meldevel.leakcanary.HeapDump'] and parameter[2][@type='com.meldevel.leakcanary.AnalysisResult']]"
-		[Register ("onHeapAnalyzed", "(Lcom/meldevel/leakcanary/HeapDump;Lcom/meldevel/leakcanary/AnalysisResult;)V", "GetOnHeapAnalyzed_Lcom_squareup_leakcanary_HeapDump_Lcom_squareup_leakcanary_AnalysisResult_Handler")]
+		[Register ("onHeapAnalyzed", "(Lcom/meldevel/leakcanary/HeapDump;Lcom/meldevel/leakcanary/AnalysisResult;)V", "GetOnHeapAnalyzed_Lcom_meldevel_leakcanary_HeapDump_Lcom_meldevel_leakcanary_AnalysisResult_Handler")]
 		protected abstract void OnHeapAnalyzed (global::Square.LeakCanary.HeapDump p0, global::Square.LeakCanary.AnalysisResult p1);
 	
-		static IntPtr id_sendResultToListener_Landroid_content_Context_Ljava_lang_String_Lcom_squareup_leakcanary_HeapDump_Lcom_squareup_leakcanary_AnalysisResult_;
+		static IntPtr id_sendResultToListener_Landroid_content_Context_Ljava_lang_String_Lcom_meldevel_leakcanary_HeapDump_Lcom_meldevel_leakcanary_AnalysisResult_;
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.meldevel.leakcanary']/class[@name='AbstractAnalysisResultService']/method[@name='sendResultToListener' and count(parameter)=4 and parameter[1][@type='android.content.Context'] and parameter[2][@type='java.lang.String'] and parameter[3][@type='com.meldevel.leakcanary.HeapDump'] and parameter[4][@type='com.meldevel.leakcanary.AnalysisResult']]"
 		[Register ("sendResultToListener", "(Landroid/content/Context;Ljava/lang/String;Lcom/meldevel/leakcanary/HeapDump;Lcom/meldevel/leakcanary/AnalysisResult;)V", "")]
 		public unsafe static void SendResultToListener (global::Android.Content.Context p0, string p1, global::Square.LeakCanary.HeapDump p2, global::Square.LeakCanary.AnalysisResult p3)
 		{
-			if (id_sendResultToListener_Landroid_content_Context_Ljava_lang_String_Lcom_squareup_leakcanary_HeapDump_Lcom_squareup_leakcanary_AnalysisResult_ == IntPtr.Zero)
-				id_sendResultToListener_Landroid_content_Context_Ljava_lang_String_Lcom_squareup_leakcanary_HeapDump_Lcom_squareup_leakcanary_AnalysisResult_ = JNIEnv.GetStaticMethodID (class_ref, "sendResultToListener", "(Landroid/content/Context;Ljava/lang/String;Lcom/meldevel/leakcanary/HeapDump;Lcom/meldevel/leakcanary/AnalysisResult;)V");
+			if (id_sendResultToListener_Landroid_content_Context_Ljava_lang_String_Lcom_meldevel_leakcanary_HeapDump_Lcom_meldevel_leakcanary_AnalysisResult_ == IntPtr.Zero)
+				id_sendResultToListener_Landroid_content_Context_Ljava_lang_String_Lcom_meldevel_leakcanary_HeapDump_Lcom_meldevel_leakcanary_AnalysisResult_ = JNIEnv.GetStaticMethodID (class_ref, "sendResultToListener", "(Landroid/content/Context;Ljava/lang/String;Lcom/meldevel/leakcanary/HeapDump;Lcom/meldevel/leakcanary/AnalysisResult;)V");
 			// Converts the managed string into a Java local reference, which must be freed
 			// whatever happens.
 			IntPtr native_p1 = JNIEnv.NewString (p1);
@@ -136,7 +136,7 @@ namespace Square.LeakCanary {
 				__args [1] = new JValue (native_p1);
 				__args [2] = new JValue (p2);
 				__args [3] = new JValue (p3);
-				JNIEnv.CallStaticVoidMethod (class_ref, id_sendResultToListener_Landroid_content_Context_Ljava_lang_String_Lcom_squareup_leakcanary_HeapDump_Lcom_squareup_leakcanary_AnalysisResult_, __args);
+				JNIEnv.CallStaticVoidMethod (class_ref, id_sendResultToListener_Landroid_content_Context_Ljava_lang_String_Lcom_meldevel_leakcanary_HeapDump_Lcom_meldevel_leakcanary_AnalysisResult_, __args);
 			} finally {
 				// Runs even when the Java call throws, so the string's local reference is never
 				// leaked.
@@ -165,17 +165,17 @@ namespace Square.LeakCanary {
 			get { return typeof (AbstractAnalysisResultServiceInvoker); }
 		}
 	
-		static IntPtr id_onHeapAnalyzed_Lcom_squareup_leakcanary_HeapDump_Lcom_squareup_leakcanary_AnalysisResult_;
+		static IntPtr id_onHeapAnalyzed_Lcom_meldevel_leakcanary_HeapDump_Lcom_meldevel_leakcanary_AnalysisResult_;
 	
-		[Register ("onHeapAnalyzed", "(Lcom/meldevel/leakcanary/HeapDump;Lcom/meldevel/leakcanary/AnalysisResult;)V", "GetOnHeapAnalyzed_Lcom_squareup_leakcanary_HeapDump_Lcom_squareup_leakcanary_AnalysisResult_Handler")]
+		[Register ("onHeapAnalyzed", "(Lcom/meldevel/leakcanary/HeapDump;Lcom/meldevel/leakcanary/AnalysisResult;)V", "GetOnHeapAnalyzed_Lcom_meldevel_leakcanary_HeapDump_Lcom_meldevel_leakcanary_AnalysisResult_Handler")]
 		protected override unsafe void OnHeapAnalyzed (global::Square.LeakCanary.HeapDump p0, global::Square.LeakCanary.AnalysisResult p1)
 		{
-			if (id_onHeapAnalyzed_Lcom_squareup_leakcanary_HeapDump_Lcom_squareup_leakcanary_AnalysisResult_ == IntPtr.Zero)
-				id_onHeapAnalyzed_Lcom_squareup_leakcanary_HeapDump_Lcom_squareup_leakcanary_AnalysisResult_ = JNIEnv.GetMethodID (class_ref, "onHeapAnalyzed", "(Lcom/meldevel/leakcanary/HeapDump;Lcom/meldevel/leakcanary/AnalysisResult;)V");
+			if (id_onHeapAnalyzed_Lcom_meldevel_leakcanary_HeapDump_Lcom_meldevel_leakcanary_AnalysisResult_ == IntPtr.Zero)
+				id_onHeapAnalyzed_Lcom_meldevel_leakcanary_HeapDump_Lcom_meldevel_leakcanary_AnalysisResult_ = JNIEnv.GetMethodID (class_ref, "onHeapAnalyzed", "(Lcom/meldevel/leakcanary/HeapDump;Lcom/meldevel/leakcanary/AnalysisResult;)V");
 			JValue* __args = stackalloc JValue [2];
 			__args [0] = new JValue (p0);
 			__args [1] = new JValue (p1);
-			JNIEnv.CallVoidMethod  (Handle, id_onHeapAnalyzed_Lcom_squareup_leakcanary_HeapDump_Lcom_squareup_leakcanary_AnalysisResult_, __args);
+			JNIEnv.CallVoidMethod  (Handle, id_onHeapAnalyzed_Lcom_meldevel_leakcanary_HeapDump_Lcom_meldevel_leakcanary_AnalysisResult_, __args);
 		}
 	
 	}
@@ -206,7 +206,7 @@ namespace Square.LeakCanary {
 			: base (javaReference, transfer)
 		{}
 		
-		static IntPtr id_ctor_Landroid_app_Application_Lcom_squareup_leakcanary_RefWatcher_;
+		static IntPtr id_ctor_Landroid_app_Application_Lcom_meldevel_leakcanary_RefWatcher_;
 		// Metadata.xml XPath constructor reference: path="/api/package[@name='com.meldevel.leakcanary']/class[@name='ActivityRefWatcher']/constructor[@name='ActivityRefWatcher' and count(parameter)=2 and parameter[1][@type='android.app.Application'] and parameter[2][@type='com.meldevel.leakcanary.RefWatcher']]"
 		[global::Android.Runtime.Register (".ctor", "(Landroid/app/Application;Lcom/meldevel/leakcanary/RefWatcher;)V", "")]
 		public unsafe ActivityRefWatcher (global::Android.App.Application p0, global::Square.LeakCanary.RefWatcher p1)
@@ -229,41 +229,41 @@ namespace Square.LeakCanary {
 					return;
 				}
 	
-				if (id_ctor_Landroid_app_Application_Lcom_squareup_leakcanary_RefWatcher_ == IntPtr.Zero)
-					id_ctor_Landroid_app_Application_Lcom_squareup_leakcanary_RefWatcher_ = JNIEnv.GetMethodID (class_ref, "<init>", "(Landroid/app/Application;Lcom/meldevel/leakcanary/RefWatcher;)V");
+				if (id_ctor_Landroid_app_Application_Lcom_meldevel_leakcanary_RefWatcher_ == IntPtr.Zero)
+					id_ctor_Landroid_app_Application_Lcom_meldevel_leakcanary_RefWatcher_ = JNIEnv.GetMethodID (class_ref, "<init>", "(Landroid/app/Application;Lcom/meldevel/leakcanary/RefWatcher;)V");
 				SetHandle (
-						JNIEnv.StartCreateInstance (class_ref, id_ctor_Landroid_app_Application_Lcom_squareup_leakcanary_RefWatcher_, __args),
+						JNIEnv.StartCreateInstance (class_ref, id_ctor_Landroid_app_Application_Lcom_meldevel_leakcanary_RefWatcher_, __args),
 						JniHandleOwnership.TransferLocalRef);
-				JNIEnv.FinishCreateInstance (Handle, class_ref, id_ctor_Landroid_app_Application_Lcom_squareup_leakcanary_RefWatcher_, __args);
+				JNIEnv.FinishCreateInstance (Handle, class_ref, id_ctor_Landroid_app_Application_Lcom_meldevel_leakcanary_RefWatcher_, __args);
 			} finally {
 			}
 		}
 	
-		static IntPtr id_install_Landroid_app_Application_Lcom_squareup_leakcanary_RefWatcher_;
+		static IntPtr id_install_Landroid_app_Application_Lcom_meldevel_leakcanary_RefWatcher_;
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.meldevel.leakcanary']/class[@name='ActivityRefWatcher']/method[@name='install' and count(parameter)=2 and parameter[1][@type='android.app.Application'] and parameter[2][@type='com.meldevel.leakcanary.RefWatcher']]"
 		[Register ("install", "(Landroid/app/Application;Lcom/meldevel/leakcanary/RefWatcher;)V", "")]
 		public unsafe static void Install (global::Android.App.Application p0, global::Square.LeakCanary.RefWatcher p1)
 		{
-			if (id_install_Landroid_app_Application_Lcom_squareup_leakcanary_RefWatcher_ == IntPtr.Zero)
-				id_install_Landroid_app_Application_Lcom_squareup_leakcanary_RefWatcher_ = JNIEnv.GetStaticMethodID (class_ref, "install", "(Landroid/app/Application;Lcom/meldevel/leakcanary/RefWatcher;)V");
+			if (id_install_Landroid_app_Application_Lcom_meldevel_leakcanary_RefWatcher_ == IntPtr.Zero)
+				id_install_Landroid_app_Application_Lcom_meldevel_leakcanary_RefWatcher_ = JNIEnv.GetStaticMethodID (class_ref, "install", "(Landroid/app/Application;Lcom/meldevel/leakcanary/RefWatcher;)V");
 			JValue* __args = stackalloc JValue [2];
 			__args [0] = new JValue (p0);
 			__args [1] = new JValue (p1);
-			JNIEnv.CallStaticVoidMethod (class_ref, id_install_Landroid_app_Application_Lcom_squareup_leakcanary_RefWatcher_, __args);
+			JNIEnv.CallStaticVoidMethod (class_ref, id_install_Landroid_app_Application_Lcom_meldevel_leakcanary_RefWatcher_, __args);
 		}
 	
-		static IntPtr id_installOnIcsPlus_Landroid_app_Application_Lcom_squareup_leakcanary_RefWatcher_;
+		static IntPtr id_installOnIcsPlus_Landroid_app_Application_Lcom_meldevel_leakcanary_RefWatcher_;
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.meldevel.leakcanary']/class[@name='ActivityRefWatcher']/method[@name='installOnIcsPlus' and count(parameter)=2 and parameter[1][@type='android.app.Application'] and parameter[2][@type='com.meldevel.leakcanary.RefWatcher']]"
 		[Obsolete ("deprecated")]
 		[Register ("installOnIcsPlus", "(Landroid/app/Application;Lcom/meldevel/leakcanary/RefWatcher;)V", "")]
 		public unsafe static void InstallOnIcsPlus (global::Android.App.Application p0, global::Square.LeakCanary.RefWatcher p1)
 		{
-			if (id_installOnIcsPlus_Landroid_app_Application_Lcom_squareup_leakcanary_RefWatcher_ == IntPtr.Zero)
-				id_installOnIcsPlus_Landroid_app_Application_Lcom_squareup_leakcanary_RefWatcher_ = JNIEnv.GetStaticMethodID (class_ref, "installOnIcsPlus", "(Landroid/app/Application;Lcom/meldevel/leakcanary/RefWatcher;)V");
+			if (id_installOnIcsPlus_Landroid_app_Application_Lcom_meldevel_leakcanary_RefWatcher_ == IntPtr.Zero)
+				id_installOnIcsPlus_Landroid_app_Application_Lcom_meldevel_leakcanary_RefWatcher_ = JNIEnv.GetStaticMethodID (class_ref, "installOnIcsPlus", "(Landroid/app/Application;Lcom/meldevel/leakcanary/RefWatcher;)V");
 			JValue* __args = stackalloc JValue [2];
 			__args [0] = new JValue (p0);
 			__args [1] = new JValue (p1);
-			JNIEnv.CallStaticVoidMethod (class_ref, id_installOnIcsPlus_Landroid_app_Application_Lcom_squareup_leakcanary_RefWatcher_, __args);
+			JNIEnv.CallStaticVoidMethod (class_ref, id_installOnIcsPlus_Landroid_app_Application_Lcom_meldevel_leakcanary_RefWatcher_, __args);
 		}
 	
 		static IntPtr id_stopWatchingActivities;
