@@ -35,7 +35,7 @@ namespace Square.LeakCanary {
 		{
 			// A handle already set means a subclass or the runtime has created the Java peer, so
 			// creating another would orphan it.
-			if (((global::Java.Lang.Object) this).Handle != IntPtr.Zero)
+			if (Handle != IntPtr.Zero)
 				return;
 
 			// The arguments live on the stack, so they are valid only until this constructor
@@ -45,11 +45,11 @@ namespace Square.LeakCanary {
 			__args [1] = new JValue (p1);
 			// A managed subclass needs its own Java peer type, so construction goes by the runtime
 			// type and signature instead of the cached constructor ID.
-			if (((object) this).GetType () != typeof (AndroidHeapDumper)) {
+			if (GetType () != typeof (AndroidHeapDumper)) {
 				SetHandle (
-						JNIEnv.StartCreateInstance (((object) this).GetType (), "(Landroid/content/Context;Lcom/meldevel/leakcanary/LeakDirectoryProvider;)V", __args),
+						JNIEnv.StartCreateInstance (GetType (), "(Landroid/content/Context;Lcom/meldevel/leakcanary/LeakDirectoryProvider;)V", __args),
 						JniHandleOwnership.TransferLocalRef);
-				JNIEnv.FinishCreateInstance (((global::Java.Lang.Object) this).Handle, "(Landroid/content/Context;Lcom/meldevel/leakcanary/LeakDirectoryProvider;)V", __args);
+				JNIEnv.FinishCreateInstance (Handle, "(Landroid/content/Context;Lcom/meldevel/leakcanary/LeakDirectoryProvider;)V", __args);
 				return;
 			}
 
@@ -62,7 +62,7 @@ namespace Square.LeakCanary {
 			SetHandle (
 					JNIEnv.StartCreateInstance (class_ref, id_ctor_Landroid_content_Context_Lcom_meldevel_leakcanary_LeakDirectoryProvider_, __args),
 					JniHandleOwnership.TransferLocalRef);
-			JNIEnv.FinishCreateInstance (((global::Java.Lang.Object) this).Handle, class_ref, id_ctor_Landroid_content_Context_Lcom_meldevel_leakcanary_LeakDirectoryProvider_, __args);
+			JNIEnv.FinishCreateInstance (Handle, class_ref, id_ctor_Landroid_content_Context_Lcom_meldevel_leakcanary_LeakDirectoryProvider_, __args);
 		}
 
 		static IntPtr id_dumpHeap;
@@ -76,7 +76,7 @@ namespace Square.LeakCanary {
 
 				// TransferLocalRef lets the wrapper take over the returned local reference; a null
 				// Java result comes back as null.
-				return global::Java.Lang.Object.GetObject<global::Java.IO.File> (JNIEnv.CallObjectMethod (((global::Java.Lang.Object) this).Handle, id_dumpHeap), JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::Java.IO.File> (JNIEnv.CallObjectMethod (Handle, id_dumpHeap), JniHandleOwnership.TransferLocalRef);
 			} finally {
 			}
 		}

@@ -41,7 +41,7 @@ namespace Square.LeakCanary {
 
 				// The returned watcher is whatever the Java side builds and installs; the local
 				// reference is owned by the new wrapper.
-				return global::Java.Lang.Object.GetObject<global::Square.LeakCanary.RefWatcher> (JNIEnv.CallObjectMethod (((global::Java.Lang.Object) this).Handle, id_buildAndInstall), JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::Square.LeakCanary.RefWatcher> (JNIEnv.CallObjectMethod (Handle, id_buildAndInstall), JniHandleOwnership.TransferLocalRef);
 			} finally {
 			}
 		}
@@ -60,7 +60,7 @@ namespace Square.LeakCanary {
 				__args [0] = new JValue (p0);
 				// The result may be a new managed wrapper around the same Java builder, not this
 				// instance.
-				return global::Java.Lang.Object.GetObject<global::Square.LeakCanary.AndroidRefWatcherBuilder> (JNIEnv.CallObjectMethod (((global::Java.Lang.Object) this).Handle, id_listenerServiceClass_Ljava_lang_Class_, __args), JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::Square.LeakCanary.AndroidRefWatcherBuilder> (JNIEnv.CallObjectMethod (Handle, id_listenerServiceClass_Ljava_lang_Class_, __args), JniHandleOwnership.TransferLocalRef);
 			} finally {
 			}
 		}
@@ -79,7 +79,7 @@ namespace Square.LeakCanary {
 			try {
 				JValue* __args = stackalloc JValue [1];
 				__args [0] = new JValue (p0);
-				return global::Java.Lang.Object.GetObject<global::Square.LeakCanary.AndroidRefWatcherBuilder> (JNIEnv.CallObjectMethod (((global::Java.Lang.Object) this).Handle, id_maxStoredHeapDumps_I, __args), JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::Square.LeakCanary.AndroidRefWatcherBuilder> (JNIEnv.CallObjectMethod (Handle, id_maxStoredHeapDumps_I, __args), JniHandleOwnership.TransferLocalRef);
 			} finally {
 			}
 		}
@@ -99,7 +99,7 @@ namespace Square.LeakCanary {
 				JValue* __args = stackalloc JValue [2];
 				__args [0] = new JValue (p0);
 				__args [1] = new JValue (p1);
-				return global::Java.Lang.Object.GetObject<global::Square.LeakCanary.AndroidRefWatcherBuilder> (JNIEnv.CallObjectMethod (((global::Java.Lang.Object) this).Handle, id_watchDelay_JLjava_util_concurrent_TimeUnit_, __args), JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::Square.LeakCanary.AndroidRefWatcherBuilder> (JNIEnv.CallObjectMethod (Handle, id_watchDelay_JLjava_util_concurrent_TimeUnit_, __args), JniHandleOwnership.TransferLocalRef);
 			} finally {
 			}
 		}

@@ -34,7 +34,7 @@ namespace Square.LeakCanary {
 		public unsafe AndroidWatchExecutor (long p0) : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
 		{
 			// Stops a second Java object from being created when a peer handle already exists.
-			if (((global::Java.Lang.Object) this).Handle != IntPtr.Zero)
+			if (Handle != IntPtr.Zero)
 				return;
 
 			// The long delay is passed straight through as the J argument of the (J)V constructor.
@@ -42,11 +42,11 @@ namespace Square.LeakCanary {
 			__args [0] = new JValue (p0);
 			// Subclasses are built from their own runtime type so their Java peer matches the
 			// managed type.
-			if (((object) this).GetType () != typeof (AndroidWatchExecutor)) {
+			if (GetType () != typeof (AndroidWatchExecutor)) {
 				SetHandle (
-						JNIEnv.StartCreateInstance (((object) this).GetType (), "(J)V", __args),
+						JNIEnv.StartCreateInstance (GetType (), "(J)V", __args),
 						JniHandleOwnership.TransferLocalRef);
-				JNIEnv.FinishCreateInstance (((global::Java.Lang.Object) this).Handle, "(J)V", __args);
+				JNIEnv.FinishCreateInstance (Handle, "(J)V", __args);
 				return;
 			}
 
@@ -56,7 +56,7 @@ namespace Square.LeakCanary {
 			SetHandle (
 					JNIEnv.StartCreateInstance (class_ref, id_ctor_J, __args),
 					JniHandleOwnership.TransferLocalRef);
-			JNIEnv.FinishCreateInstance (((global::Java.Lang.Object) this).Handle, class_ref, id_ctor_J, __args);
+			JNIEnv.FinishCreateInstance (Handle, class_ref, id_ctor_J, __args);
 		}
 
 		static IntPtr id_execute_Lcom_meldevel_leakcanary_Retryable_;
@@ -71,7 +71,7 @@ namespace Square.LeakCanary {
 				__args [0] = new JValue (p0);
 				// Passes the IRetryable as a JNI object reference; when and on which thread it
 				// runs is decided on the Java side.
-				JNIEnv.CallVoidMethod (((global::Java.Lang.Object) this).Handle, id_execute_Lcom_meldevel_leakcanary_Retryable_, __args);
+				JNIEnv.CallVoidMethod (Handle, id_execute_Lcom_meldevel_leakcanary_Retryable_, __args);
 			} finally {
 			}
 		}

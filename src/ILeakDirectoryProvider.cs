@@ -77,7 +77,7 @@ namespace Square.LeakCanary {
 		{
 			// The class comes back as a local reference; it is promoted to a global one so it
 			// lasts past the current JNI frame, then the local one is freed.
-			IntPtr local_ref = JNIEnv.GetObjectClass (((global::Java.Lang.Object) this).Handle);
+			IntPtr local_ref = JNIEnv.GetObjectClass (Handle);
 			this.class_ref = JNIEnv.NewGlobalRef (local_ref);
 			JNIEnv.DeleteLocalRef (local_ref);
 		}
@@ -107,7 +107,7 @@ namespace Square.LeakCanary {
 		{
 			if (id_clearLeakDirectory == IntPtr.Zero)
 				id_clearLeakDirectory = JNIEnv.GetMethodID (class_ref, "clearLeakDirectory", "()V");
-			JNIEnv.CallVoidMethod (((global::Java.Lang.Object) this).Handle, id_clearLeakDirectory);
+			JNIEnv.CallVoidMethod (Handle, id_clearLeakDirectory);
 		}
 
 		static Delegate cb_listFiles_Ljava_io_FilenameFilter_;
@@ -140,7 +140,7 @@ namespace Square.LeakCanary {
 			__args [0] = new JValue (p0);
 			// The returned list reference is a local reference whose ownership moves to the
 			// managed wrapper.
-			return JavaList<global::Java.IO.File>.FromJniHandle (JNIEnv.CallObjectMethod  (((global::Java.Lang.Object) this).Handle, id_listFiles_Ljava_io_FilenameFilter_, __args), JniHandleOwnership.TransferLocalRef);
+			return JavaList<global::Java.IO.File>.FromJniHandle (JNIEnv.CallObjectMethod  (Handle, id_listFiles_Ljava_io_FilenameFilter_, __args), JniHandleOwnership.TransferLocalRef);
 		}
 
 		static Delegate cb_newHeapDumpFile;
@@ -166,7 +166,7 @@ namespace Square.LeakCanary {
 				id_newHeapDumpFile = JNIEnv.GetMethodID (class_ref, "newHeapDumpFile", "()Ljava/io/File;");
 			// TransferLocalRef hands the returned local reference to the wrapper; a null result
 			// maps to a null File.
-			return global::Java.Lang.Object.GetObject<global::Java.IO.File> (JNIEnv.CallObjectMethod  (((global::Java.Lang.Object) this).Handle, id_newHeapDumpFile), JniHandleOwnership.TransferLocalRef);
+			return global::Java.Lang.Object.GetObject<global::Java.IO.File> (JNIEnv.CallObjectMethod  (Handle, id_newHeapDumpFile), JniHandleOwnership.TransferLocalRef);
 		}
 
 	}

@@ -54,7 +54,7 @@ namespace Square.LeakCanary {
 		{
 			if (id_run == IntPtr.Zero)
 				id_run = JNIEnv.GetMethodID (class_ref, "run", "()Lcom/meldevel/leakcanary/Retryable$Result;");
-			return global::Java.Lang.Object.GetObject<global::Square.LeakCanary.RetryableResult> (JNIEnv.CallObjectMethod (((global::Java.Lang.Object) this).Handle, id_run), JniHandleOwnership.TransferLocalRef);
+			return global::Java.Lang.Object.GetObject<global::Square.LeakCanary.RetryableResult> (JNIEnv.CallObjectMethod (Handle, id_run), JniHandleOwnership.TransferLocalRef);
 		}
 	}
 
