@@ -9,8 +9,8 @@ namespace Square.LeakCanary {
 		/// Cached global class reference, filled on first use by FindClass through the ref argument
 		/// and reused afterwards.
 		/// </summary>
-		internal static new IntPtr java_class_handle;
-		internal new static IntPtr class_ref {
+		internal static IntPtr java_class_handle;
+		internal static IntPtr class_ref {
 			get {
 				return JNIEnv.FindClass ("com/meldevel/leakcanary/AbstractAnalysisResultService", ref java_class_handle);
 			}
